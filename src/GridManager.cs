@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using RALSALIO;
 
 public class GridManager : MonoBehaviour
 {

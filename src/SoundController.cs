@@ -80,12 +80,14 @@ public class SoundController : MonoBehaviour
         bool isBackgrondAudioOn = IsSoundOn == 1 ? true : false;
         // Effects use the same source through PlayOneShot, so muting silences them too.
         audioSource.mute = !isBackgrondAudioOn;
+        isMute = audioSource.mute;
         audioSource.Play();
     }
 
     public static void toggleSound(bool isEnabled)
     {
         SharedInstance.audioSource.mute = !isEnabled;
+        SharedInstance.isMute = !isEnabled;
         // Stored so InitSound restores the choice on the next launch.
         PlayerPrefs.SetInt(PREFS_IS_SOUND_ON, isEnabled ? 1 : 0);
     }
