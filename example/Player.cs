@@ -56,6 +56,8 @@ public static class Player
                     Host.Step(Frame);
                 break;
             case "show":
+                if (words.Length > 1 && target == null)
+                    Host.Print(words[1] + " not found");
                 foreach (Transform root in words.Length > 1 ? new[] { target?.transform } : Host.Roots.ToArray())
                     if (root != null)
                         Show(root, 0);
@@ -113,7 +115,7 @@ public static class Player
         if (!t.gameObject.activeSelf)
             return;
         string components = string.Concat(t.gameObject.GetComponents<Component>().Select(Describe));
-        Host.Print(new string(' ', depth * 2) + t.name + components);
+        Host.Print(new string(' ', depth * 2) + t.name + (t.gameObject.layer != 0 ? " layer=" + t.gameObject.layer : "") + components);
         foreach (Transform child in t)
             Show(child, depth + 1);
     }
