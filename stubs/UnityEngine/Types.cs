@@ -2,7 +2,6 @@
 // Color, Sprite, Texture2D, AudioClip, AudioSource, ParticleSystem, Animator, GUITexture). No
 // renderer or audio device: art is a named placeholder and a played clip is printed. Not Unity's code.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -33,11 +32,6 @@ namespace UnityEngine
         public static implicit operator Vector2(Vector3 v)
         {
             return new Vector2(v.x, v.y);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0}, {1})", x, y);
         }
     }
 
@@ -75,11 +69,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 v, float d)
         {
             return new Vector3(v.x * d, v.y * d, v.z * d);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})", x, y, z);
         }
     }
 
