@@ -84,9 +84,6 @@ namespace UnityEngine
             Attach(transform);
             if (!prefab)
                 Host.roots.Add(transform);
-            foreach (Type type in components)
-                if (type != typeof(RectTransform))
-                    AddComponent(type);
         }
 
         public Transform transform { get; }
@@ -184,8 +181,7 @@ namespace UnityEngine
             set
             {
                 isEnabled = value;
-                if (gameObject != null)
-                    Host.Refresh(gameObject);
+                Host.Refresh(gameObject);
             }
         }
     }

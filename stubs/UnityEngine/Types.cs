@@ -103,14 +103,11 @@ namespace UnityEngine
     {
     }
 
+    /// <summary>Blank art: only its name.</summary>
     public class Texture2D : Object
     {
-        public readonly int width, height;
-
         public Texture2D(int width, int height)
         {
-            this.width = width;
-            this.height = height;
         }
     }
 
