@@ -81,6 +81,7 @@ public class SoundController : MonoBehaviour
         // Effects use the same source through PlayOneShot, so muting silences them too.
         audioSource.mute = !isBackgrondAudioOn;
         isMute = audioSource.mute;
+        soundButton.value = !isMute;
         audioSource.Play();
     }
 

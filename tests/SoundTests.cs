@@ -48,13 +48,21 @@ public class SoundTests
     }
 
     [Fact]
-    public void The_ngui_sound_toggle_mutes_and_saves()
+    public void The_ngui_sound_toggle_mutes_and_saves_and_shows_the_stored_choice_at_the_next_start()
     {
-        using Game game = new Game().ToMenu().Do("click SoundToggle");
-        Assert.True(game.Get<AudioSource>("SoundController").mute);
-        Assert.Equal(0, PlayerPrefs.GetInt("IS_SOUND_ON", 1));
-        game.Do("click SoundToggle", "click " + Game.Menu + "PlayButton");
-        Assert.Equal(1, PlayerPrefs.GetInt("IS_SOUND_ON", 0));
-        Assert.Equal(new[] { "sound: TapSound" }, game.Said("sound:"));
+        string prefs = Game.TempPrefs();
+        using (Game game = new Game(prefs: prefs).ToMenu().Do("click SoundToggle"))
+        {
+            Assert.True(game.Get<AudioSource>("SoundController").mute);
+            Assert.Equal(0, PlayerPrefs.GetInt("IS_SOUND_ON", 1));
+        }
+        using (Game game = new Game(prefs: prefs).ToMenu())
+        {
+            Assert.False(game.Get<UIToggle>("SoundToggle").value);
+            game.Do("click SoundToggle", "click " + Game.Menu + "PlayButton");
+            Assert.Equal(1, PlayerPrefs.GetInt("IS_SOUND_ON", 0));
+            Assert.Equal(new[] { "sound: TapSound" }, game.Said("sound:"));
+        }
+        File.Delete(prefs);
     }
 }
