@@ -41,16 +41,18 @@ public static class Levels
         Tween<TweenPosition>(menu.gameObject);
         mode.mainMenuScreen = menu;
         Animated("DressUpButton", mode.transform, mode.OnClickDressUp);
-        Animated("DishWasingButton", mode.transform, mode.OnClickDishWashing);
+        Animated("DishWasingButton", mode.transform, mode.OnClickDishWashing)
+            .GetComponent<TweenScale>().onFinished.Add(new EventDelegate((Action)mode.TurnOnButtonAnimations));
         mode.backbutton = Button("BackButton", mode.transform, mode.OnClickBack).gameObject;
         mode.backbutton.SetActive(false);
         menu.childs = new[]
         {
-            Animated("PlayButton", menu.transform, menu.OnClickPlay),
+            Animated("PlayButton", menu.transform, menu.OnClickPlay, mode.ShowMyself),
             Animated("MoreGamesButton", menu.transform, menu.OnClickMoreGames),
             Animated("FeedbackButton", menu.transform, menu.OnClickFeedback),
             Animated("QuitButton", menu.transform, menu.OnClickQuit),
         };
+        menu.childs[3].GetComponent<TweenScale>().onFinished.Add(new EventDelegate((Action)menu.TurnOnButtonAnimations));
 
         GameObject sounds = Obj("SoundController");
         AudioSource source = sounds.AddComponent<AudioSource>();
@@ -115,9 +117,7 @@ public static class Levels
         Button("WatchButton", dialogue.transform, unlock.OnClickWatchAVideoAd);
         Button("CloseButton", dialogue.transform, unlock.CloseSelf);
 
-        SettingsMenu(screen.transform);
-        Button("HomeButton", screen.transform, screen.OnClickHome);
-        Button("ReplayButton", screen.transform, screen.OnClickReplay);
+        SettingsMenu(screen.transform, screen.OnClickReplay, screen.OnClickHome);
         screen.paintingButton = Button("PaintingButton", screen.transform, screen.OnClickPainting).gameObject;
         screen.paintingButton.SetActive(false);
         return screen.gameObject;
@@ -171,9 +171,7 @@ public static class Levels
         over.paintingButton = Button("PaintingButton", over.transform, controller.OnClickPainting).gameObject;
         over.paintingButton.SetActive(false);
 
-        SettingsMenu(screen.transform);
-        Button("HomeButton", screen.transform, screen.OnClickHome);
-        Button("ReplayButton", screen.transform, screen.OnClickReplay);
+        SettingsMenu(screen.transform, screen.OnClickReplay, screen.OnClickHome);
         Button("PaintingButton", screen.transform, controller.OnClickPainting);
         return screen.gameObject;
     }
@@ -253,27 +251,27 @@ public static class Levels
         Button("UndoButton", null, paint.OnClickUndo);
     }
 
-    /// <summary>Settings, Replay, Home and Sound, opened and closed by their tweens.</summary>
-    static void SettingsMenu(Transform parent)
+    /// <summary>Settings, Replay, Home and Sound, opened and closed by their tweens; Replay and Home also call the screen's.</summary>
+    static void SettingsMenu(Transform parent, Action replay, Action home)
     {
         SettingsController settings = Obj("SettingsMenu", parent).AddComponent<SettingsController>();
         settings.settingsGO = MenuPart("Settings", settings, 0, settings.OnClickSettings);
-        settings.replayGO = MenuPart("Replay", settings, 1, settings.OnClickReplay);
-        settings.homeGO = MenuPart("Home", settings, 2, settings.OnClickHome);
-        settings.soundGO = MenuPart("Sound", settings, 3, null);
+        settings.replayGO = MenuPart("Replay", settings, 1, settings.OnClickReplay, replay);
+        settings.homeGO = MenuPart("Home", settings, 2, settings.OnClickHome, home);
+        settings.soundGO = MenuPart("Sound", settings, 3);
         settings.soundGO.AddComponent<Toggle>().onValueChanged.AddPersistentListener((Action)settings.OnClickSound);
     }
 
-    static GameObject MenuPart(string name, SettingsController settings, int place, Action onClick)
+    static GameObject MenuPart(string name, SettingsController settings, int place, params Action[] onClick)
     {
-        GameObject part = onClick == null ? Obj(name, settings.transform) : Button(name, settings.transform, onClick).gameObject;
+        GameObject part = onClick.Length == 0 ? Obj(name, settings.transform) : Button(name, settings.transform, onClick).gameObject;
         Tween<TweenRotation>(part).to = new Vector3(0f, 0f, 360f);
         if (place > 0)
             Tween<TweenPosition>(part).to = new Vector3(0f, -100f * place, 0f);
         return part;
     }
 
-    static Transform Animated(string name, Transform parent, Action onClick)
+    static Transform Animated(string name, Transform parent, params Action[] onClick)
     {
         Button button = Button(name, parent, onClick);
         Tween<TweenScale>(button.gameObject).from = Vector3.zero;

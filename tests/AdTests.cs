@@ -9,8 +9,8 @@ public class AdTests
     {
         using Game game = new Game().ToDressUp();
         Assert.Equal(new[] { "ad: AdMob banner shown" }, game.Said("ad:"));
-        game.Do("click " + Game.Dress + "HomeButton");
-        Assert.Equal(new[] { "ad: AdMob banner hidden" }, game.Said("ad:"));
+        game.Do("click " + Game.Dress + "SettingsMenu/Home");
+        Assert.Equal(new[] { "ad: AdMob banner hidden" }, game.Said("ad: AdMob banner"));
         game.Do("wait 2.1").Do("click " + Game.Mode + "DishWasingButton");
         Assert.Equal(new[] { "ad: AdMob banner shown" }, game.Said("ad:"));
         game.Do("click " + Game.Dish + "PaintingButton");

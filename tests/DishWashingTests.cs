@@ -52,18 +52,18 @@ public class DishWashingTests
             Assert.True(blink.enabled);
             Assert.Equal(UITweener.Style.PingPong, blink.style);
             GameObject screen = game.Find("Canvas/DishWashingScreen(Clone)");
-            game.Do("click " + Game.Dish + "HomeButton", "wait 2.4");
+            game.Do("click " + Game.Dish + "SettingsMenu/Home", "wait 2.4");
             Assert.False(game.Active("Canvas/ModeSelectionScreen"));
             game.Do("wait 0.2");
             Assert.True(game.Active("Canvas/ModeSelectionScreen"));
-            game.Do("wait 0.2", "click " + Game.Mode + "DishWasingButton", "click " + Game.Dish + "HomeButton");
+            game.Do("wait 0.2", "click " + Game.Mode + "DishWasingButton", "click " + Game.Dish + "SettingsMenu/Home");
             Assert.False(screen);
             Assert.Contains("ad: Unity Ads defaultZone shown", game.Lines);
         }
         using (Game game = new Game().ToDishWashing())
         {
             GameObject screen = game.Find("Canvas/DishWashingScreen(Clone)");
-            game.Do("click " + Game.Dish + "ReplayButton", "wait 3");
+            game.Do("click " + Game.Dish + "SettingsMenu/Replay", "wait 3");
             Assert.False(screen);
             screen = game.Find("Canvas/DishWashingScreen(Clone)");
             game.Do("tap", "wait 47", "click " + Over + "PlayAgainButton");

@@ -93,16 +93,16 @@ public class DressUpTests
         using (Game game = new Game().ToDressUp())
         {
             GameObject screen = game.Find("Canvas/DressUpScreen(Clone)");
-            game.Do("click " + Game.Dress + "HomeButton");
+            game.Do("click " + Game.Dress + "SettingsMenu/Home");
             Assert.True(game.Active("Canvas/ModeSelectionScreen"));
-            game.Do("wait 2", "click " + Game.Mode + "DressUpButton", "click " + Game.Dress + "HomeButton");
+            game.Do("wait 2", "click " + Game.Mode + "DressUpButton", "click " + Game.Dress + "SettingsMenu/Home");
             Assert.False(screen);
             Assert.Contains("ad: Unity Ads defaultZone shown", game.Lines);
         }
         using (Game game = new Game().ToDressUp())
         {
             GameObject screen = game.Find("Canvas/DressUpScreen(Clone)");
-            game.Do("click " + Game.Dress + "ReplayButton", "wait 2");
+            game.Do("click " + Game.Dress + "SettingsMenu/Replay", "wait 2");
             Assert.False(screen);
             Assert.NotNull(game.Find("Canvas/DressUpScreen(Clone)"));
             game.Get<Button>(Character + "ForwardButton").onClick.Invoke();

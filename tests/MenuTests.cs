@@ -85,12 +85,20 @@ public class MenuTests
     }
 
     [Fact]
-    public void Back_and_escape_show_the_main_menu_and_the_back_button_is_hidden_on_android()
+    public void Back_and_escape_show_the_main_menu_play_shows_the_selection_again_and_button_animations_come_back_on()
     {
         using (Game game = new Game().ToMenu().Do("click " + Game.Menu + "PlayButton").Do("click " + Game.Mode + "BackButton"))
         {
             Assert.Equal("MainMenuScreen", Front(game));
             Assert.Equal(new[] { "sound: TapSound" }, game.Said("sound:"));
+            Assert.False(game.Get<Animator>(Game.Menu + "PlayButton").enabled);
+            game.Do("wait 2.3");
+            Assert.True(game.Get<Animator>(Game.Menu + "PlayButton").enabled);
+            game.Do("click " + Game.Menu + "PlayButton");
+            Assert.True(game.Active("Canvas/ModeSelectionScreen"));
+            Assert.Equal("ModeSelectionScreen", Front(game));
+            game.Do("wait 0.4");
+            Assert.True(game.Get<Animator>(Game.Mode + "DressUpButton").enabled);
         }
         using (Game game = new Game().ToMenu().Do("click " + Game.Menu + "PlayButton", "key escape"))
             Assert.Equal("MainMenuScreen", Front(game));

@@ -19,7 +19,7 @@ public class SoundTests
             Assert.Equal(new[] { "sound: TapSound" }, game.Said("sound:"));
             Assert.Equal(0f, game.Get<TweenPosition>(Settings + "Home").factor);
             game.Do("click " + Settings + "Settings", "click " + Settings + "Home");
-            Assert.Equal(new[] { "ad: AppLovin interstitial shown" }, game.Said("ad:"));
+            Assert.Contains("ad: AppLovin interstitial shown", game.Lines);
             game.Do("click " + Settings + "Sound");
             Assert.True(game.Get<AudioSource>("SoundController").mute);
             Assert.Empty(game.Said("sound:"));
