@@ -8,6 +8,7 @@ public class Timer : MonoBehaviour {
 	public bool isRunning = true;
 	private float timeRemaining;
 	const string TIME_SCHEDULER_NAME = "timeScheduler";
+	const float TIME_SCHEDULER_INTERVAL = 0.033333333f;
 	
 	public delegate void OnComplete ();
 
@@ -43,7 +44,7 @@ public class Timer : MonoBehaviour {
 	{
 		timeRemaining = Constants.DISHWASHING_GAME_TIME;
 		isRunning = true;
-		InvokeRepeating (TIME_SCHEDULER_NAME, 1, 0.033333333f);
+		InvokeRepeating (TIME_SCHEDULER_NAME, 1, TIME_SCHEDULER_INTERVAL);
 	}
 	
 	public void resumeTimer ()
@@ -71,7 +72,7 @@ public class Timer : MonoBehaviour {
 	{
 		if (isRunning)
 		{
-			timeRemaining -= Time.deltaTime * 0.9f;
+			timeRemaining -= TIME_SCHEDULER_INTERVAL * 0.9f;
 
 			if (timeRemaining < 0)
 			{

@@ -44,6 +44,15 @@ public class DishWashingTests
     }
 
     [Fact]
+    public void The_clock_runs_as_fast_at_60_frames_a_second()
+    {
+        using Game game = new Game().ToDishWashing().Do("tap");
+        for (int frame = 0; frame < 600; frame++)
+            Host.Step(1f / 60f);
+        Assert.InRange(Clock(game), 31.5f, 32.2f);
+    }
+
+    [Fact]
     public void Home_replay_play_again_and_painting_leave_the_dish_washing_screen()
     {
         using (Game game = new Game().ToDishWashing())
