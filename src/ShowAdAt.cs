@@ -3,7 +3,7 @@ using UnityEngine;
 public class ShowAdAt : MonoBehaviour {
 
 	public int showAdAtClick=30;
-	int clicksCounter = 1;
+	int clicksCounter = 0;
 
 	void Update () {
 		if(Input.GetMouseButtonUp(0)){
