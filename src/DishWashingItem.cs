@@ -92,7 +92,6 @@ public class DishWashingItem : MonoBehaviour
 		tweenPositionOut.to = to;
 
 		Vector2 from = tweenPositionIn.to;
-		from.y = from.y * Constants.getAdjustedScreenRatio ();
 		tweenPositionOut.from = from;
 		tweenPositionOut.ResetAndPlayForward ();
 	}

@@ -56,6 +56,8 @@ public class ModeSelectionScreen : MonoBehaviour {
 	void Update(){
 		if (!lockTouch)
 		if (Input.GetKeyDown (KeyCode.Escape)) {
+			lockTouch = true;
+			HideMyself ();
 			mainMenuScreen.ShowMySelf ();
 		}
 	}
