@@ -64,6 +64,11 @@ public class AdController : MonoBehaviour
 
     void Awake()
     {
+        if (sharedInstance != null)
+        {
+            Destroy(this.gameObject);
+            return;
+        }
         sharedInstance = this;
         DontDestroyOnLoad(this.gameObject);
 	}
@@ -178,7 +183,7 @@ public class AdController : MonoBehaviour
 
     public static bool isEditor()
     {
-        return Application.platform == RuntimePlatform.OSXEditor;
+        return Application.platform == RuntimePlatform.OSXEditor || Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.LinuxEditor;
     }
 
     //events=========Chartboost
@@ -406,7 +411,7 @@ public class AdController : MonoBehaviour
             return false;
         }
 
-        if (admobInterstitialAd.IsLoaded())
+        if (isAdsEnabled && admobInterstitialAd.IsLoaded())
         {
             admobInterstitialAd.Show();
             return true;
@@ -425,7 +430,7 @@ public class AdController : MonoBehaviour
     /// <returns><c>true</c>, if Chartboost fullscreen ad was shown, <c>false</c> otherwise.</returns>
     public bool ShowChartboostFullscreenAd()
     {
-        if (Chartboost.hasInterstitial(CBLocation.Default))
+        if (isAdsEnabled && Chartboost.hasInterstitial(CBLocation.Default))
         {
             Chartboost.showInterstitial(CBLocation.Default);
             return true;
@@ -464,7 +469,7 @@ public class AdController : MonoBehaviour
     public bool ShowAppLovinFullScreenAd()
     {
 
-        if (AppLovin.HasPreloadedInterstitial())
+        if (isAdsEnabled && AppLovin.HasPreloadedInterstitial())
         {
             AppLovin.ShowInterstitial();
             return true;
@@ -490,7 +495,7 @@ public class AdController : MonoBehaviour
         }
 
         //Optimal
-        if (Advertisement.IsReady(Unity_Ads_VIDEO_PLACEMENT_ID))
+        if (isAdsEnabled && Advertisement.IsReady(Unity_Ads_VIDEO_PLACEMENT_ID))
         {
             ShowOptions options = new ShowOptions();
             options.resultCallback = HandleVideoShowResult;
@@ -581,13 +586,13 @@ public class AdController : MonoBehaviour
     /// </summary>
     public void ShowAdmobBanner()
     {
-        canShowBanner = true;
+        canShowBanner = isAdsEnabled;
 
         if (admobBannerView == null)
         {
             RequestBanner(bannerPosition);
         }
-        else
+        else if (canShowBanner)
         {
             admobBannerView.Show();
         }

@@ -52,10 +52,36 @@ public class AdTests
     }
 
     [Fact]
+    public void Returning_to_the_splash_level_keeps_one_controller_and_rewards_once()
+    {
+        using Game game = new Game().ToMenu();
+        Application.LoadLevel(0);
+        game.Do("wait 2.1");
+        Assert.Single(Host.Roots, root => root.name == "AdController");
+        int rewards = 0;
+        System.Action<RALSALIO.AdStatus, string> listen = (status, message) => rewards++;
+        AdController.onRewardedVideoAd += listen;
+        AdController.SharedInstance().ShowBestRewardedVideo();
+        AdController.onRewardedVideoAd -= listen;
+        Assert.Equal(1, rewards);
+    }
+
+    [Fact]
+    public void No_fullscreen_banner_or_timed_ad_shows_when_ads_are_disabled()
+    {
+        using Game game = new Game().ToMenu().Do("wait 1");
+        AdController.SharedInstance().isAdsEnabled = false;
+        AdController.SharedInstance().ShowBestFullscreenAd();
+        Assert.Empty(game.Said("ad:"));
+        game.Do("click " + Game.Menu + "PlayButton", "click " + Game.Mode + "DressUpButton", "wait 301");
+        Assert.DoesNotContain(game.Said("ad:"), line => line.EndsWith(" shown"));
+    }
+
+    [Fact]
     public void A_timed_ad_comes_every_300_seconds_and_a_fullscreen_ad_every_30th_click()
     {
         using Game game = new Game().ToMenu().Do("wait 1");
-        for (int click = 2; click < 30; click++)
+        for (int click = 1; click < 30; click++)
             game.Do("tap");
         Assert.Empty(game.Said("ad:"));
         game.Do("tap");

@@ -5,7 +5,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { LinuxPlayer, OSXEditor, IPhonePlayer, Android }
+    public enum RuntimePlatform { LinuxPlayer, OSXEditor, IPhonePlayer, Android, WindowsEditor, LinuxEditor }
 
     public enum KeyCode { None, Escape }
 
