@@ -70,7 +70,7 @@ public class GridManager : MonoBehaviour
             int index = 0;
             foreach (Sprite item in sprites)
             {
-                var gridItem = Instantiate(GridItemPrefab) as DressUpItem;
+                var gridItem = Instantiate(GridItemPrefab);
                 gridItem.itemIndex = index;
                 gridItem.itemType = itemType;
                 gridItem.GetComponent<Image>().sprite = item;

@@ -70,9 +70,8 @@ public class ModeSelectionScreen : MonoBehaviour {
 		transform.SetAsLastSibling ();
 		GetComponent<TweenPosition> ().ResetAndPlayForward ();
 
-		Transform child = transform;
-		child.Find ("DressUpButton").GetComponent<TweenScale> ().ResetAndPlayForward ();
-		child.Find ("DishWasingButton").GetComponent<TweenScale> ().ResetAndPlayForward ();
+		transform.Find ("DressUpButton").GetComponent<TweenScale> ().ResetAndPlayForward ();
+		transform.Find ("DishWasingButton").GetComponent<TweenScale> ().ResetAndPlayForward ();
 	}
 	
 	public void HideMyself ()
@@ -89,19 +88,13 @@ public class ModeSelectionScreen : MonoBehaviour {
 
 	public void TurnOnButtonAnimations ()
 	{
-		Transform child = transform;
-		{
-			child.Find ("DressUpButton").GetComponent<Animator> ().enabled = true;
-			child.Find ("DishWasingButton").GetComponent<Animator> ().enabled = true;
-		}
+		transform.Find ("DressUpButton").GetComponent<Animator> ().enabled = true;
+		transform.Find ("DishWasingButton").GetComponent<Animator> ().enabled = true;
 	}
 	
 	void TurnOffButtonAnimations ()
 	{
-		Transform child = transform;
-		{
-			child.Find ("DressUpButton").GetComponent<Animator> ().enabled = false;
-			child.Find ("DishWasingButton").GetComponent<Animator> ().enabled = false;
-		}
+		transform.Find ("DressUpButton").GetComponent<Animator> ().enabled = false;
+		transform.Find ("DishWasingButton").GetComponent<Animator> ().enabled = false;
 	}
 }
