@@ -30,7 +30,7 @@ public class Character : MonoBehaviour {
 
 	public GameObject forwardButton;
 
-	List<Constants.DressUpItemType> completedDressupItems = new List<Constants.DressUpItemType>(5);
+	List<Constants.DressUpItemType> completedDressupItems = new List<Constants.DressUpItemType>(Constants.TOTAL_DRESSUP_ITEM_TYPES);
 
 	public void changeDressUpItem (DressUpItem item)
 	{

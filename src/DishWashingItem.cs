@@ -110,7 +110,7 @@ public class DishWashingItem : MonoBehaviour
 	
 	Constants.DishWashingItemType getRandomDishWashingItemType ()
 	{
-		int index = Random.Range (0, 2);
+		int index = Random.Range (0, Constants.TOTAL_DISH_WASHING_ITEM_TYPES);
 		
 		return (index == 0) ? Constants.DishWashingItemType.PLATE : Constants.DishWashingItemType.CUP;
 	}
