@@ -43,10 +43,10 @@ public static class Constants
 	#endregion
 
 	public static float getAdjustedScreenRatio(){
-		float readealtimeRatio = 1.6666666f;
+		float referenceRatio = 1.6666666f;
 
 		float currentRatio  = (float)Screen.height/ (float)Screen.width;
-		float ratio = currentRatio / readealtimeRatio;
+		float ratio = currentRatio / referenceRatio;
 
 		return ratio;
 	}

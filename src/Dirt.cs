@@ -68,7 +68,7 @@ public class Dirt : MonoBehaviour
 	
 	Sprite getRandomDirtSprite ()
 	{
-		Sprite randomDish = null;
+		Sprite randomDirt = null;
 		
 		Sprite[] arrayToSearch = plateDirts;
 		
@@ -77,9 +77,9 @@ public class Dirt : MonoBehaviour
 		
 		int index = Random.Range (0, arrayToSearch.Length);
 		
-		randomDish = arrayToSearch [index];
+		randomDirt = arrayToSearch [index];
 		
-		return randomDish;
+		return randomDirt;
 	}
 	
 	public void OnDrag ()

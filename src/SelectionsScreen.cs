@@ -34,10 +34,10 @@ public class SelectionsScreen : MonoBehaviour {
 			if (btn != null) {
 				// Copy of i, so each listener keeps its own index rather than the loop variable's
 				// final value.
-				int dummy = i;
+				int sketchIndex = i;
 				btn.onClick.AddListener(()=>{
 					//sketch thumbmail clicked
-					OnClickSketch(dummy);
+					OnClickSketch(sketchIndex);
 				});
 			}
 			btn.transform.GetChild(0).GetComponent<RawImage>().texture = textures[i];
@@ -60,7 +60,7 @@ public class SelectionsScreen : MonoBehaviour {
         AdController.onRewardedVideoAd += HandleonRewardedVideoAd;
     }
 
-    void HandleonRewardedVideoAd(AdStatus status, string arg2) {
+    void HandleonRewardedVideoAd(AdStatus status, string message) {
         if (status == AdStatus.Completed) {
             mAudioSource.PlayOneShot(startColouring);
             // selectedIndex is the sketch whose dialogue was opened, set in OnClickSketch.
